@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class IxdalioPSWind : MonoBehaviour
+{
+	public bool random;
+
+	public float force = 250f;
+
+	public void OnTriggerStay2D(Collider2D other)
+	{
+		if (other.CompareTag("Player"))
+		{
+			Vector2 direction = Vector2.zero;
+			if (random)
+			{
+				direction = base.transform.up * Random.value;
+			}
+			else
+			{
+				direction = base.transform.up;
+			}
+			// The sine term keeps the multiplier between 0.25 and 2.25, so the gust pulses but
+			// never reverses.
+			other.GetComponent<Rigidbody2D>().AddForce(direction * force * Time.deltaTime * (Mathf.Sin(Time.time * 2f) + 1.25f));
+		}
+	}
+}
