@@ -1,0 +1,90 @@
+// Stand-in for the ad network's API classes (no ad network is reachable here): a request fills an
+// ad at once, and showing one prints which ad unit was shown.
+using System;
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Api
+{
+	public class AdRequest
+	{
+		public List<string> Keywords { get; private set; }
+		public bool? TagForChildDirectedTreatment { get; private set; }
+
+		public class Builder
+		{
+			private readonly List<string> keywords = new List<string>();
+			private bool? childDirected;
+
+			public Builder AddKeyword(string keyword)
+			{
+				keywords.Add(keyword);
+				return this;
+			}
+
+			public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
+			{
+				childDirected = tagForChildDirectedTreatment;
+				return this;
+			}
+
+			public AdRequest Build()
+			{
+				return new AdRequest { Keywords = new List<string>(keywords), TagForChildDirectedTreatment = childDirected };
+			}
+		}
+	}
+
+	public class InterstitialAd
+	{
+		private readonly string adUnitId;
+		private AdRequest loaded;
+
+		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+
+		public void LoadAd(AdRequest request) { loaded = request; }
+		public bool IsLoaded() { return loaded != null; }
+
+		public void Show()
+		{
+			if (loaded != null)
+			{
+				Console.WriteLine("Interstitial ad shown: " + adUnitId);
+				loaded = null;
+			}
+		}
+	}
+
+	public class AdSize
+	{
+		public static readonly AdSize Banner = new AdSize(320, 50);
+
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+
+		public AdSize(int width, int height)
+		{
+			Width = width;
+			Height = height;
+		}
+	}
+
+	public class BannerView
+	{
+		private readonly string adUnitId;
+		private AdRequest loaded;
+
+		/// <summary>Whether the banner shows on the screen.</summary>
+		public bool Showing { get; private set; }
+
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
+
+		public void LoadAd(AdRequest request)
+		{
+			loaded = request;
+			Showing = true;
+		}
+
+		public void Show() { Showing = loaded != null; }
+		public void Hide() { Showing = false; }
+	}
+}
