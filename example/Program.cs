@@ -111,7 +111,7 @@ public static class Program
 			}
 		}
 		Transform player = Host.Find("Player")?.transform;
-		output.WriteLine("Player: " + (player == null ? "hidden" : player.position.ToString() + " angle " + player.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture)));
+		output.WriteLine("Player: " + (player == null ? "hidden" : player.position.ToString() + " angle " + player.GetComponent<Rigidbody2D>().rotation.ToString("0", CultureInfo.InvariantCulture)));
 		output.WriteLine("Camera: " + Camera.main.transform.position);
 	}
 

@@ -81,6 +81,9 @@ public static class Scenes
 		playerGO.AddComponent<Animator>().runtimeAnimatorController = planes[0];
 		IxdalioPSPlayer player = playerGO.AddComponent<IxdalioPSPlayer>();
 		player.smokeTR = smoke.transform;
+		player.steeringAngle = 100f;
+		player.gravityOff = 0.4f;
+		player.gravityOn = 0.3f;
 		player.hitSound = new AudioClip("Hit");
 		player.crashSound = new AudioClip("Crash");
 		player.engineSound = new AudioClip("Engine");
@@ -260,7 +263,22 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A level from x 0 to the goal at x 60, the ground's top at y -3.
+	/// A checkpoint or the goal: a tall trigger with a Flag child; the plane comes back 3 above it.
+	/// </summary>
+	static Transform Checkpoint(string name, string tag, float x)
+	{
+		GameObject go = Make(name, null, x, -2f, tag);
+		Box(go, 1f, 12f, true);
+		IxdalioPSCheckpoint checkpoint = go.AddComponent<IxdalioPSCheckpoint>();
+		checkpoint.resetPosition = new Vector2(0f, 3f);
+		checkpoint.activeSprite = new Sprite("FlagActive");
+		checkpoint.checkpointSound = new AudioClip("CheckpointSound");
+		Make("Flag", go.transform, x, -2f).AddComponent<SpriteRenderer>().sprite = new Sprite("Flag");
+		return go.transform;
+	}
+
+	/// <summary>
+	/// A level from x 0 to the goal at x 60, the ground's top at y -4.5.
 	/// </summary>
 	static int BuildLevel(int n)
 	{
@@ -269,52 +287,47 @@ public static class Scenes
 		level.timeGoal = 20f;
 		level.crashMax = 2;
 
-		GameObject ground = Make("Ground", null, 150f, -4f, "Ground");
+		GameObject ground = Make("Ground", null, 150f, -5.5f, "Ground");
 		ground.transform.localScale = new Vector3(400f, 2f, 1f);
 		Box(ground, 1f, 1f, false);
 
-		Pickup("Star1", null, 6f, 0.5f, "Star", starSound);
-		Pickup("Star2", null, 10f, 0.5f, "Star", starSound);
-		Pickup("SpeedBoost", null, 14f, 0.5f, "Speed", starSound);
-		GameObject fuel = Make("Fuel", null, 18f, 0.5f, "Fuel");
+		Pickup("Star1", null, 6f, -0.55f, "Star", starSound);
+		Pickup("Star2", null, 10f, -0.8f, "Star", starSound);
+		Pickup("SpeedBoost", null, 14f, -1f, "Speed", starSound);
+		GameObject fuel = Make("Fuel", null, 17f, -0.95f, "Fuel");
 		Box(fuel, 0.5f, 0.5f, false);
 		GameObject wind = Make("Wind", null, 22f, 0f);
 		Box(wind, 3f, 8f, true);
-		wind.AddComponent<IxdalioPSWind>();
-		GameObject platform = Make("Platform", null, 26f, -2.5f, "Platform");
+		wind.AddComponent<IxdalioPSWind>().force = 600f;
+		GameObject platform = Make("Platform", null, 26f, -4f, "Platform");
 		Box(platform, 3f, 1f, false);
-		Bird("Bird", null, 31f, 2f);
+		Bird("Bird", null, 31f, 1.1f);
 
-		GameObject checkpointGO = Make("Checkpoint", null, 28f, -2f, "Checkpoint");
-		Box(checkpointGO, 1f, 12f, true);
-		IxdalioPSCheckpoint checkpoint = checkpointGO.AddComponent<IxdalioPSCheckpoint>();
-		checkpoint.resetPosition = new Vector2(0f, 2f);
-		checkpoint.activeSprite = new Sprite("FlagActive");
-		checkpoint.checkpointSound = new AudioClip("CheckpointSound");
-		Make("Flag", checkpointGO.transform, 28f, -2f).AddComponent<SpriteRenderer>().sprite = new Sprite("Flag");
-
-		GameObject enemy = Shooter<EnemyAeroplaneScript>("EnemyPlane", checkpointGO.transform, 44f, -2f);
+		Transform checkpointTR = Checkpoint("Checkpoint", "Checkpoint", 28f);
+		Checkpoint("Checkpoint2", "Checkpoint", 51f);
+		GameObject enemy = Shooter<EnemyAeroplaneScript>("EnemyPlane", checkpointTR, 44f, -3f);
 		enemy.GetComponent<EnemyAeroplaneScript>().speed = 150f;
 		GameObject missile = Projectile<MissileScript>("Missile");
 		missile.GetComponent<MissileScript>().vel = 6f;
-		GameObject firePlane = Shooter<FireEnemyScript>("FirePlane", checkpointGO.transform, 50f, 4f);
+		GameObject firePlane = Shooter<FireEnemyScript>("FirePlane", checkpointTR, 50f, 4f);
 		FireEnemyScript fire = firePlane.GetComponent<FireEnemyScript>();
 		fire.Missile = missile;
 		fire.missileTransform = Make("MissilePoint", firePlane.transform, 49f, 4f).transform;
 		GameObject shot = Projectile<TankerShotScript>("TankerShot");
 		shot.GetComponent<TankerShotScript>().vel = 5f;
-		GameObject tankerGO = Make("Tanker", checkpointGO.transform, 38f, -2.5f);
+		GameObject tankerGO = Make("Tanker", checkpointTR, 38f, -4f);
 		tankerGO.SetActive(false);
 		TankerScript tanker = tankerGO.AddComponent<TankerScript>();
 		tanker.TankerShot = shot;
-		tanker.TankerShotTransform = Make("Muzzle", tankerGO.transform, 38f, -1.9f).transform;
-		GameObject tank = Make("Tank", checkpointGO.transform, 8f, -2.6f);
+		tanker.TankerShotTransform = Make("Muzzle", tankerGO.transform, 38f, -3.4f).transform;
+		GameObject tank = Make("Tank", checkpointTR, 8f, -4.1f);
 		Box(tank, 1f, 0.8f, false);
 		tank.AddComponent<TankScript>();
-		Pickup("Star3", checkpointGO.transform, 34f, 0.5f, "Star", starSound);
-		Bird("Bird2", checkpointGO.transform, 41f, 2.2f);
+		Pickup("Star3", checkpointTR, 34f, 1.2f, "Star", starSound);
+		Pickup("Star4", checkpointTR, 45f, 3.5f, "Star", starSound);
+		Bird("Bird2", checkpointTR, 41f, 1f);
 
-		GameObject fireGO = Make("Fire", null, 54f, -2.5f, "Fire");
+		GameObject fireGO = Make("Fire", null, 54f, -4f, "Fire");
 		fireGO.AddComponent<PolygonCollider2D>();
 		fireGO.AddComponent<CameraVisibleScript>();
 
@@ -323,14 +336,7 @@ public static class Scenes
 		scene.fireEnemyAeroplane = new List<GameObject> { firePlane };
 		scene.Tankers = new List<GameObject> { tankerGO };
 
-		GameObject goalGO = Make("Goal", null, 60f, -2f, "Goal");
-		Box(goalGO, 1f, 12f, true);
-		IxdalioPSCheckpoint goal = goalGO.AddComponent<IxdalioPSCheckpoint>();
-		goal.activeSprite = checkpoint.activeSprite;
-		goal.checkpointSound = checkpoint.checkpointSound;
-		goal.resetPosition = new Vector2(0f, 2f);
-		goalGO.AddComponent<GoalScript>();
-		Make("Flag", goalGO.transform, 60f, -2f).AddComponent<SpriteRenderer>().sprite = new Sprite("Flag");
+		Checkpoint("Goal", "Goal", 60f).gameObject.AddComponent<GoalScript>();
 		return n;
 	}
 }

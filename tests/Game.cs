@@ -35,6 +35,24 @@ public abstract class Game : IDisposable
 		return output.ToString();
 	}
 
+	/// <summary>From the start screen through the menus into level 1.</summary>
+	protected void PlayLevel1()
+	{
+		Run("click GameController Mode Main", "click GameController Mode Select", "wait 0.1", "click Level1Button Click", "wait 2");
+	}
+
+	/// <summary>The README's steady rhythm of short taps until the plane passes x.</summary>
+	protected void FlyTo(float x)
+	{
+		for (int i = 0; i < 100 && Plane.position.x < x; i++)
+		{
+			Run("tap 0.1", "wait 0.2");
+		}
+	}
+
+	protected static Transform Plane { get { return IxdalioPSPlayer.instance.transform; } }
+	protected static Rigidbody2D Body { get { return IxdalioPSPlayer.instance.cacheRB; } }
 	protected static GameObject Find(string name) { return Host.Find(name); }
+	protected static int Particles(string effect) { return Find(effect).GetComponent<ParticleSystem>().particleCount; }
 	protected static string Text(string name) { return Find(name).GetComponent<UnityEngine.UI.Text>().text; }
 }
