@@ -35,6 +35,22 @@ public abstract class Game : IDisposable
 		return output.ToString();
 	}
 
+	/// <summary>Runs the commands and gives what they and the game printed.</summary>
+	protected string Printed(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			return Run(commands) + printed;
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+	}
+
 	/// <summary>From the start screen through the menus into level 1.</summary>
 	protected void PlayLevel1()
 	{
@@ -48,6 +64,13 @@ public abstract class Game : IDisposable
 		{
 			Run("tap 0.1", "wait 0.2");
 		}
+	}
+
+	/// <summary>Flies past the goal and waits for the complete screen.</summary>
+	protected void FinishLevel()
+	{
+		FlyTo(61f);
+		Run("wait 3.5");
 	}
 
 	protected static Transform Plane { get { return IxdalioPSPlayer.instance.transform; } }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -66,18 +65,7 @@ public class MenuTests : Game
 	[Fact]
 	public void EscapeShowsAnAdAndTheExitScreen()
 	{
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			Run("wait 0.1", "key Escape", "wait 0.1");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Interstitial ad shown", printed.ToString());
+		Assert.Contains("Interstitial ad shown", Printed("wait 0.1", "key Escape", "wait 0.1"));
 		Assert.NotNull(Find("ExitScreen"));
 		Run("click GameController ExitScreenNo");
 		Assert.Null(Find("ExitScreen"));

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,28 +5,6 @@ using Xunit;
 public class ResultTests : Game
 {
 	static string Sprite(string image) { return Find(image).GetComponent<Image>().sprite.name; }
-
-	/// <summary>Runs the commands and gives what they and the game printed.</summary>
-	string Printed(params string[] commands)
-	{
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			return Run(commands) + printed;
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-	}
-
-	void FinishLevel()
-	{
-		FlyTo(61f);
-		Run("wait 3.5");
-	}
 
 	[Fact]
 	public void GoalKeepsRecordsAndShowsTheCompleteScreen()

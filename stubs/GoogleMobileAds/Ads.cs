@@ -78,13 +78,23 @@ namespace GoogleMobileAds.Api
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
 
+		/// <summary>A loaded banner shows at once.</summary>
 		public void LoadAd(AdRequest request)
 		{
 			loaded = request;
-			Showing = true;
+			Show();
 		}
 
-		public void Show() { Showing = loaded != null; }
-		public void Hide() { Showing = false; }
+		public void Show()
+		{
+			Showing = loaded != null;
+			Console.WriteLine((Showing ? "Banner ad shown: " : "Banner ad not loaded: ") + adUnitId);
+		}
+
+		public void Hide()
+		{
+			Showing = false;
+			Console.WriteLine("Banner ad hidden: " + adUnitId);
+		}
 	}
 }
