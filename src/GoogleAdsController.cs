@@ -43,6 +43,8 @@ public class GoogleAdsController : MonoBehaviour {
 	void Start () {
 		interstitial = new InterstitialAd ("ca-app-pub-0000000000000000/0000000000");
 		StartCoroutine (RequestInterstitial ());
+		bannerView = new BannerView ("ca-app-pub-0000000000000000/0000000002", AdSize.Banner, AdPosition.Bottom);
+		bannerView.LoadAd (createAdRequest ());
 
 	}
 

@@ -379,12 +379,12 @@ public class IxdalioPSGameController : MonoBehaviour {
 	private int currentLevel;
 
 	/// <summary>
-	/// Sums the best star count of each level below MaxLvl. MaxLvl is raised only by GetLevelStars.
+	/// Sums the best star count of each level from 1 to MaxLvl. MaxLvl is raised only by GetLevelStars.
 	/// </summary>
 	public void GetLevelStarCount() {
 		int maxLvl = PlayerPrefs.GetInt("MaxLvl");
 		int count = 0;
-		for (int i = 0; i < maxLvl; i++) {
+		for (int i = 1; i <= maxLvl; i++) {
 			count += PlayerPrefs.GetInt("level_" + i + "_levelStars");
 		}
 		allStarCounter = count;

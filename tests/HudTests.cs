@@ -12,6 +12,14 @@ public class HudTests : Game
 	}
 
 	[Fact]
+	public void BannerShowsAndHides()
+	{
+		Run("wait 0.1");
+		Assert.Contains("Banner ad hidden", Printed("click Ads HideBanner"));
+		Assert.Contains("Banner ad shown", Printed("click Ads ShowBanner"));
+	}
+
+	[Fact]
 	public void FpsTextAndJoystickFollowFramesAndTouch()
 	{
 		PlayLevel1();
@@ -21,5 +29,20 @@ public class HudTests : Game
 		Assert.Equal(Color.gray, Find("Joystick").GetComponent<Image>().color);
 		Run("wait 0.02");
 		Assert.Equal(Color.white, Find("Joystick").GetComponent<Image>().color);
+	}
+
+	[Fact]
+	public void TotalStarsCountTheHighestListedLevel()
+	{
+		foreach (var record in new[] { ("time", 5), ("timeGoal", 20), ("stars", 3), ("starMax", 4), ("crash", 1), ("crashMax", 2) })
+		{
+			PlayerPrefs.SetInt("level_1_" + record.Item1, record.Item2);
+		}
+		Run("click GameController Mode Main", "click GameController Mode Select", "wait 0.1");
+		Run("click Level3Button Click", "wait 2");
+		Assert.Equal("Level_3", Application.loadedLevelName);
+		FinishLevel();
+		Assert.Equal("Level 3 Complete", Text("CompleteLevelText"));
+		Assert.Equal(" Total Stars : 8", Text("TotalStars"));
 	}
 }
