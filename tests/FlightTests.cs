@@ -21,6 +21,16 @@ public class FlightTests : Game
 	}
 
 	[Fact]
+	public void MoveButtonStartsTheEngineToo()
+	{
+		PlayLevel1();
+		Run("click Player OnMoveButtonPressed", "wait 0.1", "click Player OnMoveButtonUnPressed");
+		Assert.True(IxdalioPSPlayer.instance.engineOn);
+		Assert.InRange(Plane.eulerAngles.z, 5f, 90f);
+		Assert.NotEqual("0:00:00", Text("TimeText"));
+	}
+
+	[Fact]
 	public void PickupsCountStarsBoostAndDisappear()
 	{
 		PlayLevel1();
