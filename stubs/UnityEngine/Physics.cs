@@ -14,7 +14,7 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float drag;
 		public float gravityScale = 1f;
-		public float mass = 1f;
+		internal float mass = 1f;
 		public bool isKinematic;
 		public bool fixedAngle;
 		public RigidbodyConstraints2D constraints;
