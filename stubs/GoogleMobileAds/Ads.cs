@@ -7,8 +7,8 @@ namespace GoogleMobileAds.Api
 {
 	public class AdRequest
 	{
-		public List<string> Keywords { get; private set; }
-		public bool? TagForChildDirectedTreatment { get; private set; }
+		private List<string> keywords;
+		private bool? childDirected;
 
 		public class Builder
 		{
@@ -29,7 +29,7 @@ namespace GoogleMobileAds.Api
 
 			public AdRequest Build()
 			{
-				return new AdRequest { Keywords = new List<string>(keywords), TagForChildDirectedTreatment = childDirected };
+				return new AdRequest { keywords = new List<string>(keywords), childDirected = childDirected };
 			}
 		}
 	}
@@ -65,7 +65,7 @@ namespace GoogleMobileAds.Api
 		private AdRequest loaded;
 
 		/// <summary>Whether the banner shows on the screen.</summary>
-		public bool Showing { get; private set; }
+		private bool showing;
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
 
@@ -78,13 +78,13 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
-			Showing = loaded != null;
-			Console.WriteLine((Showing ? "Banner ad shown: " : "Banner ad not loaded: ") + adUnitId);
+			showing = loaded != null;
+			Console.WriteLine((showing ? "Banner ad shown: " : "Banner ad not loaded: ") + adUnitId);
 		}
 
 		public void Hide()
 		{
-			Showing = false;
+			showing = false;
 			Console.WriteLine("Banner ad hidden: " + adUnitId);
 		}
 	}

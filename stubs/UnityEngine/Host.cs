@@ -285,7 +285,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Schedule(MonoBehaviour owner, string method, IEnumerator routine, float delay, float repeat)
+		internal static void Schedule(MonoBehaviour owner, string method, float delay, float repeat)
 		{
 			owner.timers.Add(new Timer { owner = owner, method = method, due = Time.time + delay, repeat = repeat, frame = frameCount });
 		}

@@ -47,13 +47,12 @@ namespace UnityEngine
 		public bool isTrigger;
 
 		internal virtual Vector2 Size { get { return Vector2.zero; } }
-		internal virtual Vector2 Offset { get { return Vector2.zero; } }
 
 		internal void Box(out Vector2 min, out Vector2 max)
 		{
 			Vector3 s = transform.localScale;
 			Vector2 half = new Vector2(Size.x * Math.Abs(s.x) / 2f, Size.y * Math.Abs(s.y) / 2f);
-			Vector2 center = (Vector2)transform.position + new Vector2(Offset.x * s.x, Offset.y * s.y);
+			Vector2 center = transform.position;
 			min = center - half;
 			max = center + half;
 		}
@@ -62,10 +61,8 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = new Vector2(1f, 1f);
-		public Vector2 offset;
 
 		internal override Vector2 Size { get { return size; } }
-		internal override Vector2 Offset { get { return offset; } }
 	}
 
 	public class PolygonCollider2D : Collider2D
@@ -94,7 +91,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
+		private static readonly Vector2 gravity = new Vector2(0f, -9.81f);
 
 		private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
