@@ -409,6 +409,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 		cacheRB.fixedAngle = true;
 		cacheRB.gravityScale = 0f;
 		cacheRB.rotation = 0f;
+		dropCounter = 0f;
 		reachedGoal = false;
 		// With a checkpoint, the checkpoint's own Reset places the plane. Without one, the plane
 		// returns to the position taken in Start.

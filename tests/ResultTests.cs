@@ -90,7 +90,8 @@ public class ResultTests : Game
 		PlayLevel1();
 		FinishLevel();
 		Assert.Null(Find("RateScreen"));
-		game.Mode("Complete");
+		Run("click GameController RestartLevel", "wait 2");
+		FinishLevel();
 		Assert.NotNull(Find("RateScreen"));
 		Run("click RateScreen Later");
 		Assert.Null(Find("RateScreen"));
