@@ -64,6 +64,7 @@ public static class Program
 		else if (words[0] == "click" && words.Length >= 3)
 		{
 			Click(words[1], words[2], words.Length > 3 ? words[3] : null, output);
+			Frames(0.02f);
 		}
 		else if (words[0] == "show")
 		{

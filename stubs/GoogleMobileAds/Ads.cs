@@ -1,35 +1,26 @@
 // Stand-in for the ad network's API classes (no ad network is reachable here): a request fills an
 // ad at once, and showing one prints which ad unit was shown.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
 	public class AdRequest
 	{
-		private List<string> keywords;
-		private bool? childDirected;
-
 		public class Builder
 		{
-			private readonly List<string> keywords = new List<string>();
-			private bool? childDirected;
-
 			public Builder AddKeyword(string keyword)
 			{
-				keywords.Add(keyword);
 				return this;
 			}
 
 			public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
 			{
-				childDirected = tagForChildDirectedTreatment;
 				return this;
 			}
 
 			public AdRequest Build()
 			{
-				return new AdRequest { keywords = new List<string>(keywords), childDirected = childDirected };
+				return new AdRequest();
 			}
 		}
 	}
@@ -64,9 +55,6 @@ namespace GoogleMobileAds.Api
 		private readonly string adUnitId;
 		private AdRequest loaded;
 
-		/// <summary>Whether the banner shows on the screen.</summary>
-		private bool showing;
-
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
 
 		/// <summary>A loaded banner shows at once.</summary>
@@ -78,13 +66,11 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
-			showing = loaded != null;
-			Console.WriteLine((showing ? "Banner ad shown: " : "Banner ad not loaded: ") + adUnitId);
+			Console.WriteLine((loaded != null ? "Banner ad shown: " : "Banner ad not loaded: ") + adUnitId);
 		}
 
 		public void Hide()
 		{
-			showing = false;
 			Console.WriteLine("Banner ad hidden: " + adUnitId);
 		}
 	}
