@@ -122,12 +122,14 @@ public class IxdalioPSGameController : MonoBehaviour {
 		// This method flips between the two.
 		if (PlayerPrefs.GetInt("Sound") == 0) {
 			PlayerPrefs.SetInt("Sound",1);
+			playMusic = false;
 			SoundController.instance.StopMusic(true);
 			// Plays a null clip at zero volume to silence music.
 			SoundController.instance.PlayMusic(null, 0.0f, 1f, true);
 			SoundOff.SetActive(true);
 		} else {
 			PlayerPrefs.SetInt("Sound",0);
+			playMusic = true;
 			SoundController.instance.PlayMusic(menuMusic, 1f, 1f, true);
 			SoundOff.SetActive(false);
 		}

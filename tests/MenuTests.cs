@@ -25,6 +25,8 @@ public class MenuTests : Game
 		Run("click GameController ManageSound");
 		Assert.False(Music.isPlaying);
 		Assert.NotNull(Find("SoundOff"));
+		Run("click GameController Mode Main");
+		Assert.False(Music.isPlaying);
 		Application.Quit();
 		Program.Start(folder);
 		Assert.NotNull(Find("SoundOff"));
