@@ -15,6 +15,7 @@ public class IxdalioPSLevel : MonoBehaviour {
 
 	public float timeGoal = 20f;
 	private float levelTimer;
+	private float lastTimerTime;
 	public string niceTimeGoal;
 	
 	public int starCounter;
@@ -68,8 +69,9 @@ public class IxdalioPSLevel : MonoBehaviour {
 	}
 
 	public void TimeLevel() {	
-		// Adds a fixed timerUpdate per call and reschedules itself until StopTimer cancels it.
-		levelTimer += timerUpdate;
+		// Adds the time since the last call and reschedules itself until StopTimer cancels it.
+		levelTimer += Time.time - lastTimerTime;
+		lastTimerTime = Time.time;
 		niceTime = NiceTime(levelTimer);
 		game.UITimeNumbersText.text = niceTime;
 		Invoke("TimeLevel", timerUpdate);
@@ -81,7 +83,7 @@ public class IxdalioPSLevel : MonoBehaviour {
 	public string NiceTime(float f) {
 		int minutes = Mathf.FloorToInt(f / 60);
 		int seconds = Mathf.FloorToInt (f - minutes * 60);
-		float milliSeconds = ((f * 100) % 100);
+		int milliSeconds = Mathf.FloorToInt((f * 100) % 100);
 		string n = string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, milliSeconds);
 		return n;
 	}
@@ -91,6 +93,7 @@ public class IxdalioPSLevel : MonoBehaviour {
 	}
 
 	public void StartTimer() {
+		lastTimerTime = Time.time;
 		Invoke("TimeLevel", timerUpdate);
 	}
 

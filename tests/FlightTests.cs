@@ -13,7 +13,8 @@ public class FlightTests : Game
 		Assert.True(IxdalioPSPlayer.instance.engineOn);
 		Assert.InRange(Plane.eulerAngles.z, 5f, 90f);
 		FlyTo(10f);
-		Assert.Matches("^0:0[1-9]:[0-9][0-9]$", Text("TimeText"));
+		// Eight pairs of taps take 2.4 s of game time.
+		Assert.Matches("^0:02:[2-4][0-9]$", Text("TimeText"));
 		Assert.InRange(Camera.main.transform.position.x - Plane.position.x, 1f, 3f);
 		Assert.InRange(Find("Radar").GetComponent<Slider>().value, 0.15f, 0.25f);
 		Run("wait 0.6");
