@@ -306,7 +306,7 @@ public static class Scenes
 		Transform checkpointTR = Checkpoint("Checkpoint", "Checkpoint", 28f);
 		Checkpoint("Checkpoint2", "Checkpoint", 51f);
 		GameObject enemy = Shooter<EnemyAeroplaneScript>("EnemyPlane", checkpointTR, 44f, -3f);
-		enemy.GetComponent<EnemyAeroplaneScript>().speed = 150f;
+		enemy.GetComponent<EnemyAeroplaneScript>().speed = 3f;
 		GameObject missile = Projectile<MissileScript>("Missile");
 		missile.GetComponent<MissileScript>().vel = 6f;
 		GameObject firePlane = Shooter<FireEnemyScript>("FirePlane", checkpointTR, 50f, 4f);

@@ -35,9 +35,8 @@ public class EnemyAeroplaneScript : MonoBehaviour
 		transform.rotation = startRotation;
 		player = IxdalioPSPlayer.instance;
 
-		// Velocity points along the plane's negative right axis. It is scaled by the deltaTime of
-		// the frame that enabled it.
-		rb2d.velocity = -transform.right * speed * Time.deltaTime;
+		// Velocity points along the plane's negative right axis, speed units per second.
+		rb2d.velocity = -transform.right * speed;
 	}
 
 	private void Disable()
@@ -83,7 +82,7 @@ public class EnemyAeroplaneScript : MonoBehaviour
 		}
 	}
 
-	private void OnColliderEnter2D(Collider2D collider)
+	private void OnCollisionEnter2D(Collision2D collider)
 	{
 		if (collider.gameObject.tag != "Player" && collider.gameObject.tag != "Pickup" && collider.gameObject.tag != "Checkpoint")
 		{

@@ -48,6 +48,10 @@ public class EnemyTests : Game
 		FlyTo(47f);
 		Assert.False(Enemy("EnemyPlane").activeSelf);
 		Assert.True(Enemy("EnemyPlane").transform.position.x < 40f);
+		Enemy("EnemyPlane").SetActive(true);
+		Enemy("EnemyPlane").GetComponent<Rigidbody2D>().position = new Vector2(46f, -4.4f);
+		Run("wait 0.04");
+		Assert.False(Enemy("EnemyPlane").activeSelf);
 	}
 
 	[Fact]
