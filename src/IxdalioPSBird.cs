@@ -61,6 +61,7 @@ public class IxdalioPSBird : MonoBehaviour {
 	public void Reset () {
 		if (flapping){
 			flapping = false;
+			lerpCounter = 0f;
 
 			CancelInvoke ();
 		
