@@ -131,4 +131,10 @@ public class fireScript : MonoBehaviour
 
         return null;
     }
+
+    void OnDestroy()
+    {
+        // Clearing the static list lets the next Awake build a fresh pool.
+        missiles = null;
+    }
 }
