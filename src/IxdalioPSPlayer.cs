@@ -102,30 +102,30 @@ public class IxdalioPSPlayer : MonoBehaviour
 		// instance keeps pointing at the original.
 		if (instance != null)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 			return;
 		}
 		instance = this;
-		Object.DontDestroyOnLoad(base.gameObject);
+		Object.DontDestroyOnLoad(gameObject);
 	}
 
 	public void Start()
 	{
 		GetReferencesToSingletons();
-		cacheRB = base.GetComponent<Rigidbody2D>();
+		cacheRB = GetComponent<Rigidbody2D>();
 		// Kept so ResetProperties can restore it after Crash sets drag to zero.
 		saveDrag = cacheRB.drag;
 		smokePS = smokeTR.GetComponent<ParticleSystem>();
 		smokePS.Stop();
 		startPosition = cacheRB.position;
-		sound = base.GetComponent<AudioSource>();
+		sound = GetComponent<AudioSource>();
 		sound.GetComponent<AudioSource>().clip = engineSound;
 		sound.Play();
 		sound.volume = 0f;
 		if (game != null)
 		{
 			// When a game controller exists, the plane stays inactive until the game enables it.
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -144,7 +144,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 			trust = true;
 			if (life > 0f && !engineOn)
 			{
-				cam.Follow(base.transform);
+				cam.Follow(transform);
 				// The engine only starts once the camera is within 5 units of its offset from the
 				// plane. Earlier taps only set trust and call Follow.
 				if (Mathf.Abs(cam.transform.position.x - cacheRB.position.x - cam.cameraOffset.x) < 5f)
@@ -173,7 +173,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 		trust = true;
 		if (life > 0f && !engineOn)
 		{
-			cam.Follow(base.transform);
+			cam.Follow(transform);
 			if (Mathf.Abs(cam.transform.position.x - cacheRB.position.x - cam.cameraOffset.x) < 5f)
 			{
 				engineOn = true;
@@ -231,7 +231,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 			}
 			// Forward force scales with enginePower. A speed pickup above 1 pushes harder, then
 			// decays back to 1 at one unit per second.
-			cacheRB.AddForce(base.transform.right * 800f * enginePower * Time.deltaTime);
+			cacheRB.AddForce(transform.right * 800f * enginePower * Time.deltaTime);
 			if (reachedGoal)
 			{
 				// After the goal, power falls from 1 to 0 in about one second. The body then turns
@@ -379,7 +379,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 	{
 		ResetProperties();
 		engineOn = false;
-		cam.follow = base.transform;
+		cam.follow = transform;
 		cam.StartPosition(cacheRB.position);
 		recorder.Clear();
 	}

@@ -42,11 +42,11 @@ public class IxdalioPSRecorder : MonoBehaviour
 	{
 		if (instance != null)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 			return;
 		}
 		instance = this;
-		Object.DontDestroyOnLoad(base.gameObject);
+		Object.DontDestroyOnLoad(gameObject);
 	}
 
 	public void Start()

@@ -13,11 +13,11 @@ public class IxdalioPSWind : MonoBehaviour
 			Vector2 direction = Vector2.zero;
 			if (random)
 			{
-				direction = base.transform.up * Random.value;
+				direction = transform.up * Random.value;
 			}
 			else
 			{
-				direction = base.transform.up;
+				direction = transform.up;
 			}
 			// The sine term keeps the multiplier between 0.25 and 2.25, so the gust pulses but
 			// never reverses.
