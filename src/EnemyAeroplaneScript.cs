@@ -51,16 +51,13 @@ public class EnemyAeroplaneScript : MonoBehaviour
 
 	private void AvoidingObstacles()
 	{
-		Vector2 toPosition = new Vector2(0f, 0f);
-		Vector3 targetDirection = new Vector3(0f, 0f, 0f);
-		float angle = 0f;
 		Vector2 upperOrigin = new Vector2(transform.position.x - 1f, transform.position.y + 0.25f);
 
-		RaycastHit2D upperHit = Physics2D.Raycast(upperOrigin, Vector2.left, 0f, (int)hitLayer);
+		RaycastHit2D upperHit = Physics2D.Raycast(upperOrigin, Vector2.left, 0f, hitLayer);
 
 		Vector2 lowerOrigin = new Vector2(transform.position.x - 1f, transform.position.y - 0.25f);
 
-		RaycastHit2D lowerHit = Physics2D.Raycast(lowerOrigin, Vector2.left, 0f, (int)hitLayer);
+		RaycastHit2D lowerHit = Physics2D.Raycast(lowerOrigin, Vector2.left, 0f, hitLayer);
 
 		if (lowerHit.collider != null)
 		{

@@ -84,11 +84,10 @@ public class GoogleAdsController : MonoBehaviour {
 	/// Every request carries the keyword "game" and is tagged for child-directed treatment.
 	/// </summary>
 	private AdRequest createAdRequest(){
-		var request = new AdRequest.Builder()
+		return new AdRequest.Builder()
 			.AddKeyword("game")
 			.TagForChildDirectedTreatment(true)
 			.Build();
-		return request;
 	}
 
 	public void ShowInterstitial(){

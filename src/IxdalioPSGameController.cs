@@ -239,7 +239,7 @@ public class IxdalioPSGameController : MonoBehaviour {
 			} else {
 				starTimeGoal.sprite = grayStar;
 			}
-			completeScreenStarsText.text = string.Empty + PlayerPrefs.GetInt("currentLevel_" + 0 + "_stars") + " / " + PlayerPrefs.GetInt("level_" + currentLvl + "_starMax");
+			completeScreenStarsText.text = PlayerPrefs.GetInt("currentLevel_" + 0 + "_stars") + " / " + PlayerPrefs.GetInt("level_" + currentLvl + "_starMax");
 			if (levelStars[1]) {
 				starStarGoal.sprite = goldStar;
 				goalCount++;
@@ -248,7 +248,7 @@ public class IxdalioPSGameController : MonoBehaviour {
 			}
 			// Stored crash counts start at 1, so one is subtracted to show actual crashes. A
 			// stored 3 shows as 2.
-			completeScreenCrashText.text = string.Empty + ((PlayerPrefs.GetInt("currentLevel_" + 0 + "_crash") - 1)) + " / " + PlayerPrefs.GetInt("level_" + currentLvl + "_crashMax");
+			completeScreenCrashText.text = (PlayerPrefs.GetInt("currentLevel_" + 0 + "_crash") - 1) + " / " + PlayerPrefs.GetInt("level_" + currentLvl + "_crashMax");
 			if (levelStars[2]) {
 				starCrashGoal.sprite = goldStar;
 				goalCount++;
@@ -256,7 +256,7 @@ public class IxdalioPSGameController : MonoBehaviour {
 				starCrashGoal.sprite = grayStar;
 			}
 			// Shows the count before the all-goals star is added, so it ranges 0 to 3.
-			completeScreenAllText.text = string.Empty + (goalCount) + " / 3";
+			completeScreenAllText.text = goalCount + " / 3";
 			if (levelStars[3]) {
 				starAllGoal.sprite = goldStar;
 				goalCount++;

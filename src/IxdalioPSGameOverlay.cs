@@ -52,8 +52,7 @@ public class IxdalioPSGameOverlay : MonoBehaviour
     }
 
 	public void ChangeColorAlpha(float a){
-	    Color c = Color.clear;
-	    c = fadeImage.color;
+	    Color c = fadeImage.color;
 	    c.a = a;
 	    fadeImage.color = c;
     }

@@ -84,8 +84,7 @@ public class IxdalioPSLevel : MonoBehaviour {
 		int minutes = Mathf.FloorToInt(f / 60);
 		int seconds = Mathf.FloorToInt (f - minutes * 60);
 		int milliSeconds = Mathf.FloorToInt((f * 100) % 100);
-		string n = string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, milliSeconds);
-		return n;
+		return string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, milliSeconds);
 	}
 
 	public void StopTimer() {

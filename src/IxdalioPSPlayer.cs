@@ -119,7 +119,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 		smokePS.Stop();
 		startPosition = cacheRB.position;
 		sound = GetComponent<AudioSource>();
-		sound.GetComponent<AudioSource>().clip = engineSound;
+		sound.clip = engineSound;
 		sound.Play();
 		sound.volume = 0f;
 		if (game != null)

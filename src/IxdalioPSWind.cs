@@ -10,7 +10,7 @@ public class IxdalioPSWind : MonoBehaviour
 	{
 		if (other.CompareTag("Player"))
 		{
-			Vector2 direction = Vector2.zero;
+			Vector2 direction;
 			if (random)
 			{
 				direction = transform.up * Random.value;
