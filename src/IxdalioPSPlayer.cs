@@ -10,7 +10,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 	[Tooltip("Airplane won't move without the engine running.")]
 	public bool engineOn;
 
-	private bool trust;
+	private bool thrust;
 
 	private bool loop;
 
@@ -141,12 +141,12 @@ public class IxdalioPSPlayer : MonoBehaviour
 	{
 		if ((Input.GetButtonDown("Jump") || Input.GetMouseButtonDown(0)) && !reachedGoal && ((game != null && game.mode == "Game") || game == null))
 		{
-			trust = true;
+			thrust = true;
 			if (life > 0f && !engineOn)
 			{
 				cam.Follow(transform);
 				// The engine only starts once the camera is within 5 units of its offset from the
-				// plane. Earlier taps only set trust and call Follow.
+				// plane. Earlier taps only set thrust and call Follow.
 				if (Mathf.Abs(cam.transform.position.x - cacheRB.position.x - cam.cameraOffset.x) < 5f)
 				{
 					engineOn = true;
@@ -164,13 +164,13 @@ public class IxdalioPSPlayer : MonoBehaviour
 		}
 		if (Input.GetButtonUp("Jump") || Input.GetMouseButtonUp(0))
 		{
-			trust = false;
+			thrust = false;
 		}
 	}
 
 	public void OnMoveButtonPressed()
 	{
-		trust = true;
+		thrust = true;
 		if (life > 0f && !engineOn)
 		{
 			cam.Follow(transform);
@@ -192,7 +192,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 
 	public void OnMoveButtonUnPressed()
 	{
-		trust = false;
+		thrust = false;
 	}
 
 	public void FixedUpdate()
@@ -202,7 +202,7 @@ public class IxdalioPSPlayer : MonoBehaviour
 			// Swings between -0.5 and 0.5. That gives a pitch of 2.5 to 3.5 under thrust and 1.75
 			// to 2.75 while gliding.
 			float sinTime = Mathf.Sin(Time.time * 50f) * 0.5f;
-			if (trust && cacheRB.position.y < maxFlightHeight)
+			if (thrust && cacheRB.position.y < maxFlightHeight)
 			{
 				Throttle();
 				sound.volume = engineVolume;
