@@ -40,10 +40,10 @@ public class SceneControllerScript : MonoBehaviour
             {
                 // The distance is signed, not absolute: positive means ahead of the player. An
                 // inactive plane wakes only when 0 < dx < 8.
-                float distXAbs = enemyAeroplanes[x].transform.position.x - player.transform.position.x;
-                if (distXAbs > 0)
+                float distX = enemyAeroplanes[x].transform.position.x - player.transform.position.x;
+                if (distX > 0)
                 {
-                    if (distXAbs < 8f)
+                    if (distX < 8f)
                     {
                         enemyAeroplanes[x].SetActive(true);
                     }
@@ -52,10 +52,10 @@ public class SceneControllerScript : MonoBehaviour
 
             if (enemyAeroplanes[x].activeSelf == true)
             {
-                float distXAbs = enemyAeroplanes[x].transform.position.x - player.transform.position.x;
+                float distX = enemyAeroplanes[x].transform.position.x - player.transform.position.x;
                 // Hidden once 8 units behind; waking needs a positive dx, so it stays hidden
                 // unless the player moves back past it.
-                if (distXAbs < -8)
+                if (distX < -8)
                 {
                     enemyAeroplanes[x].SetActive(false);
 
@@ -67,13 +67,13 @@ public class SceneControllerScript : MonoBehaviour
         {
             if (fireEnemyAeroplane[x].activeSelf == false)
             {
-                float distXAbs2 = fireEnemyAeroplane[x].transform.position.x - player.transform.position.x;
+                float distX = fireEnemyAeroplane[x].transform.position.x - player.transform.position.x;
                 // This y distance is signed too, so a plane any distance below the player passes
                 // the < 4 test.
-                float distYAbs2 = fireEnemyAeroplane[x].transform.position.y - player.transform.position.y;
-                if (distXAbs2 > 0)
+                float distY = fireEnemyAeroplane[x].transform.position.y - player.transform.position.y;
+                if (distX > 0)
                 {
-                    if (distXAbs2 < 10f && distYAbs2 < 4f)
+                    if (distX < 10f && distY < 4f)
                     {
                         fireEnemyAeroplane[x].SetActive(true);
                     }
@@ -83,10 +83,10 @@ public class SceneControllerScript : MonoBehaviour
             {
                 if (fireEnemyAeroplane[x].activeSelf == true)
                 {
-                    float distXAbs = fireEnemyAeroplane[x].transform.position.x - player.transform.position.x;
+                    float distX = fireEnemyAeroplane[x].transform.position.x - player.transform.position.x;
                     // Within 5 units ahead, or anywhere behind, negative gravity makes the plane
                     // climb.
-                    if (distXAbs < 5f)
+                    if (distX < 5f)
                     {
                         fireEnemyAeroplane[x].GetComponent<Rigidbody2D>().gravityScale = -1;
                     }
@@ -110,10 +110,10 @@ public class SceneControllerScript : MonoBehaviour
             if (Tankers[x].activeSelf == false)
             {
                 // Tankers use a 7-unit window for both waking and hiding.
-                float distXAbs = Tankers[x].transform.position.x - player.transform.position.x;
-                if (distXAbs > 0)
+                float distX = Tankers[x].transform.position.x - player.transform.position.x;
+                if (distX > 0)
                 {
-                    if (distXAbs < 7f)
+                    if (distX < 7f)
                     {
                         Tankers[x].SetActive(true);
                     }
@@ -122,8 +122,8 @@ public class SceneControllerScript : MonoBehaviour
 
             if (Tankers[x].activeSelf == true)
             {
-                float distXAbs = Tankers[x].transform.position.x - player.transform.position.x;
-                if (distXAbs < -7)
+                float distX = Tankers[x].transform.position.x - player.transform.position.x;
+                if (distX < -7)
                 {
                     Tankers[x].SetActive(false);
 
