@@ -10,7 +10,7 @@ public class EnemyAeroplaneScript : MonoBehaviour
 	public IxdalioPSPlayer player;
 
 	private float timeToResetTurn = 1f;
-	private float curentTimeForTurn = 1f;
+	private float currentTimeForTurn = 1f;
 	public float speed;
 	private Quaternion rotation;
 	public bool go = true;
